@@ -1,0 +1,61 @@
+using UnityEngine;
+using System.Collections;
+
+namespace InfiniteRunner.Player 
+{
+	/// <summary>
+	/// Keeps a shadow object under the runner, on the platform below it.
+	/// </summary>
+	public class UmbraFollow : MonoBehaviour {
+
+		private Transform playerPosition;
+		private PlayerController playerController;
+		void Start () {
+			StartCoroutine(this.InitPlayer());
+		}
+
+		//Attach to the player, so we can see where I look!
+		IEnumerator InitPlayer()
+		{
+			
+			playerController = PlayerController.instance;
+			GameObject character = GameObject.Find("Character");
+			// Polls once per frame until an object named "Character" exists, because the player
+			// may spawn later.
+			while(character==null)
+			{
+				yield return null;
+				character = GameObject.Find("Character");
+			}
+			playerPosition = character.transform;
+			
+		}
+		void Update () {
+
+			if(playerPosition!=null)
+			{
+
+			RaycastHit hit;
+			
+				// Only the Platform layer is hit. The 0.01 lift keeps the shadow just above the
+				// surface.
+				if(Physics.Raycast(this.transform.position, -Vector3.up, out hit, Mathf.Infinity, ( 1 << LayerMask.NameToLayer("Platform"))))
+				{
+					Debug.DrawLine(this.transform.position, -Vector3.up, Color.red);
+					this.transform.position = new Vector3( 
+				                                      playerPosition.position.x
+				                                      , hit.point.y+0.01f, 
+				                                      playerPosition.position.z );
+
+				} else if ( playerController.onGround ){
+				
+					this.transform.position = new Vector3(  playerPosition.position.x
+					                                      , playerPosition.position.y+0.01f, 
+					                                      playerPosition.position.z );
+				
+				
+			}
+		}
+		}
+	}
+}
