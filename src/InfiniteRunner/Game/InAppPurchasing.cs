@@ -6,6 +6,8 @@ using InfiniteRunner.Game;
 
 namespace InfiniteRunner.Game
 {
+    public delegate void RefreshCoinsAndDiamonds();
+
     public class InAppPurchasing : MonoBehaviour
     {
         private Text connectingLabel;

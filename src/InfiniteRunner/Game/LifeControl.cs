@@ -4,6 +4,8 @@ using InfiniteRunner.Player;
 
 namespace InfiniteRunner.Game
 {
+    public delegate void CollisionChanged(int numberOfCollision);
+
     public class LifeControl : MonoBehaviour
     {
 

@@ -3,6 +3,11 @@ using UnityEngine.UI;
 
 namespace InfiniteRunner.Game
 {
+	public delegate void RefreshArmor(int characterIndex);
+	public delegate void RefreshInfoArmor(int characterIndex);
+	public delegate void HideArmorPanel();
+	public delegate void RefreshPowerUps();
+
 	/// <summary>
 	/// Drives the menu camera with iTween between the title screen and three shop spots: 0 middle,
 	/// 1 left, 2 right. The shared state lives in DataManager statics.
