@@ -331,7 +331,7 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit { distance = maxDistance };
 			bool found = false;
-			foreach (BoxCollider box in objects(layerMask).SelectMany(g => g.GetComponents<BoxCollider>()))
+			foreach (BoxCollider box in Engine.objects.Where(g => g.activeInHierarchy && (layerMask & (1 << g.layer)) != 0).SelectMany(g => g.GetComponents<BoxCollider>()))
 			{
 				Vector3 centre = box.transform.position + box.center;
 				float near = 0, far = maxDistance;
@@ -355,8 +355,6 @@ namespace UnityEngine
 			}
 			return found;
 		}
-
-		private static IEnumerable<GameObject> objects(int layerMask) => Engine.objects.Where(g => g.activeInHierarchy && (layerMask & (1 << g.layer)) != 0);
 	}
 }
 
