@@ -27,6 +27,8 @@ public class iTween : MonoBehaviour
 
 	private static void Launch(GameObject target, Hashtable args, bool rotate)
 	{
+		// A new tween replaces a running one of the same kind on the object.
+		foreach (iTween old in target.GetComponents<iTween>()) if (old.rotate == rotate) Destroy(old);
 		iTween tween = target.AddComponent<iTween>();
 		tween.rotate = rotate;
 		tween.from = tween.Current;

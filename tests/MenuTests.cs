@@ -12,7 +12,18 @@ public class MenuTests : SceneTest
 	{
 		Data.AdjustTotalCoins(1234, true);
 		Data.AdjustTotalCoins(56, false);
-		GoToShop(character);
+		UpgradeControl upgrade = Get<UpgradeControl>();
+		Data.selectedCharacter = character;
+		upgrade.MakeTransitionToShop();
+		Engine.Run(1.5f);
+		if (character != 0)
+		{
+			// Presses during the move to the character's spot are ignored.
+			upgrade.ManageTransitionWhenNavigateLeft();
+			upgrade.ManageTransitionWhenNavigateRight();
+			upgrade.AnimateForwardWhenInfoPress();
+		}
+		Engine.Run(1.5f);
 
 		Near(x, 2.5f, z, CameraAt);
 		Near(3, 90, 0, Named("Main Camera").transform.eulerAngles);
@@ -22,7 +33,7 @@ public class MenuTests : SceneTest
 		Assert.Equal("Power Ups", TextOf("SelectionButton"));
 		Assert.Equal("1234", TextOf("Coins"));
 		Assert.Equal("56", TextOf("Diamonds"));
-		Assert.Equal(-1, Get<UpgradeControl>().target[2]["Upgrade Shop"].speed);
+		Assert.Equal(-1, upgrade.target[2]["Upgrade Shop"].speed);
 	}
 
 	[Fact]

@@ -342,11 +342,13 @@ namespace InfiniteRunner.Game
 			
 			if (selectedCharacter==1)
 			{
+				DataManager.inTransition = true;
 				this.MakeTransitionToLeftFirstInShop();
 				DataManager.numberForStriggerInshop=1;
 			}
 			else if (selectedCharacter==2) 
 			{
+				DataManager.inTransition = true;
 				this.MakeTransitionToRightFirstInShop();
 				DataManager.numberForStriggerInshop=2;
 			}
@@ -362,6 +364,7 @@ namespace InfiniteRunner.Game
 		/// </summary>
 		void ShowShopFirstIfCharacterDifferitNull()
 		{
+			DataManager.inTransition = false;
 			TriggerRefreshArmorEvent(DataManager.numberForStriggerInshop);
 			this.OnSelectionButtonPress();
 			for ( int i = 2; i < target.Length; i++ )
@@ -483,12 +486,12 @@ namespace InfiniteRunner.Game
 			
 		}
 		/// <summary>
-		/// Runs once until infoWasPress is cleared. Each transition clears it, so the +3 offset
-		/// does not build up.
+		/// Ignored while a move runs. Runs once until infoWasPress is cleared. Each transition
+		/// clears it, so the +3 offset does not build up.
 		/// </summary>
 		public void AnimateForwardWhenInfoPress() 
 		{
-			if(DataManager.infoWasPress==false)
+			if(DataManager.infoWasPress==false && !DataManager.inTransition)
 			{
 				DataManager.infoWasPress = true;
 				

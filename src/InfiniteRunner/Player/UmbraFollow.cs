@@ -39,7 +39,7 @@ namespace InfiniteRunner.Player
 			
 				// Only the Platform layer is hit. The 0.01 lift keeps the shadow just above the
 				// surface.
-				if(Physics.Raycast(this.transform.position, -Vector3.up, out hit, Mathf.Infinity, ( 1 << LayerMask.NameToLayer("Platform"))))
+				if(Physics.Raycast(playerPosition.position, -Vector3.up, out hit, Mathf.Infinity, ( 1 << LayerMask.NameToLayer("Platform"))))
 				{
 					Debug.DrawLine(this.transform.position, -Vector3.up, Color.red);
 					this.transform.position = new Vector3( 
