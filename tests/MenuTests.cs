@@ -59,7 +59,7 @@ public class MenuTests : SceneTest
 		upgrade.ManageTransitionWhenNavigateRight();
 		Engine.Run(1.5f);
 		Near(17, 2.5f, -15f, CameraAt);
-		Assert.Equal(2, DataManager.numberForStriggerInshop);
+		Assert.Equal(2, DataManager.numberForTriggerInShop);
 
 		upgrade.ManageTransitionWhenNavigateLeft();
 		Engine.Run(1.5f);

@@ -17,7 +17,7 @@ public abstract class SceneTest
 	protected SceneTest()
 	{
 		// A new game: the statics that no Awake sets start as they would.
-		DataManager.upgradeNumber = DataManager.numberForStriggerInshop = 0;
+		DataManager.upgradeNumber = DataManager.numberForTriggerInShop = 0;
 		DataManager.infoWasPress = false;
 		Scene.Build();
 		Engine.Frame();

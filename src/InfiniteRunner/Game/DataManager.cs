@@ -12,7 +12,7 @@ namespace InfiniteRunner.Game
 
 		public static int upgradeNumber;
 		public static int currentCameraPosition;
-		public static int numberForStriggerInshop;
+		public static int numberForTriggerInShop;
 		public static bool inTransition;
 		public static bool infoWasPress;
 

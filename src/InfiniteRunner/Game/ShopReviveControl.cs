@@ -76,10 +76,10 @@ namespace InfiniteRunner.Game
 			backButton.SetActive(false);
 			if(DataManager.upgradeNumber==0)
 			{
-				UpgradeControl.TriggerRefreshArmorEvent(DataManager.numberForStriggerInshop);
+				UpgradeControl.TriggerRefreshArmorEvent(DataManager.numberForTriggerInShop);
 				if(DataManager.infoWasPress==true)
 				{
-					UpgradeControl.TriggerRefreshInfoArmorEvent(DataManager.numberForStriggerInshop);
+					UpgradeControl.TriggerRefreshInfoArmorEvent(DataManager.numberForTriggerInShop);
 				}
 			}
 			else

@@ -151,10 +151,10 @@ namespace InfiniteRunner.Game
 		{
 			this.selectionButtonText.text="Power Ups";
 			
-				TriggerRefreshArmorEvent(DataManager.numberForStriggerInshop);
+				TriggerRefreshArmorEvent(DataManager.numberForTriggerInShop);
 				if(DataManager.infoWasPress==true)
 				{
-					TriggerRefreshInfoArmorEvent(DataManager.numberForStriggerInshop);
+					TriggerRefreshInfoArmorEvent(DataManager.numberForTriggerInShop);
 				}
 			
 		} 
@@ -224,7 +224,7 @@ namespace InfiniteRunner.Game
 					TriggerHideArmorPanelEvent();
 					DataManager.inTransition = true;
 					this.MakeTransitionToLeftFromMiddle();
-					DataManager.numberForStriggerInshop = 1;
+					DataManager.numberForTriggerInShop = 1;
 					
 					DataManager.currentCameraPosition = 1;
 				}
@@ -236,7 +236,7 @@ namespace InfiniteRunner.Game
 					TriggerHideArmorPanelEvent();
 					DataManager.inTransition = true;
 					this.MakeTransitionToMiddle();
-					DataManager.numberForStriggerInshop = 0;
+					DataManager.numberForTriggerInShop = 0;
 					DataManager.currentCameraPosition = 0;
 					
 				}
@@ -257,7 +257,7 @@ namespace InfiniteRunner.Game
 					TriggerHideArmorPanelEvent();
 					DataManager.inTransition = true;
 					this.MakeTransitionToRightFromMiddle();
-					DataManager.numberForStriggerInshop = 2;
+					DataManager.numberForTriggerInShop = 2;
 					DataManager.currentCameraPosition = 2;
 				}
 				
@@ -266,7 +266,7 @@ namespace InfiniteRunner.Game
 					TriggerHideArmorPanelEvent();
 					DataManager.inTransition = true;
 					this.MakeTransitionToMiddle();
-					DataManager.numberForStriggerInshop = 0;
+					DataManager.numberForTriggerInShop = 0;
 					DataManager.currentCameraPosition = 0;
 					
 				}
@@ -279,7 +279,7 @@ namespace InfiniteRunner.Game
 		void InTransitionComplete()
 		{
 			DataManager.inTransition = false;
-			TriggerRefreshArmorEvent(DataManager.numberForStriggerInshop);
+			TriggerRefreshArmorEvent(DataManager.numberForTriggerInShop);
 		}
 		
 		/// <summary>
@@ -338,19 +338,19 @@ namespace InfiniteRunner.Game
 			// Assumes GetSelectedCharacter returns 0, 1 or 2, matching the camera spots.
 			DataManager.currentCameraPosition =selectedCharacter ;
 			DataManager.inTransition = false;
-			DataManager.numberForStriggerInshop = selectedCharacter;
+			DataManager.numberForTriggerInShop = selectedCharacter;
 			
 			if (selectedCharacter==1)
 			{
 				DataManager.inTransition = true;
 				this.MakeTransitionToLeftFirstInShop();
-				DataManager.numberForStriggerInshop=1;
+				DataManager.numberForTriggerInShop=1;
 			}
 			else if (selectedCharacter==2) 
 			{
 				DataManager.inTransition = true;
 				this.MakeTransitionToRightFirstInShop();
-				DataManager.numberForStriggerInshop=2;
+				DataManager.numberForTriggerInShop=2;
 			}
 			else
 			{
@@ -365,7 +365,7 @@ namespace InfiniteRunner.Game
 		void ShowShopFirstIfCharacterDifferitNull()
 		{
 			DataManager.inTransition = false;
-			TriggerRefreshArmorEvent(DataManager.numberForStriggerInshop);
+			TriggerRefreshArmorEvent(DataManager.numberForTriggerInShop);
 			this.OnSelectionButtonPress();
 			for ( int i = 2; i < target.Length; i++ )
 			{
@@ -505,7 +505,7 @@ namespace InfiniteRunner.Game
 		
 		void ShowInfoPanel()
 		{
-			TriggerRefreshInfoArmorEvent(DataManager.numberForStriggerInshop);
+			TriggerRefreshInfoArmorEvent(DataManager.numberForTriggerInShop);
 		}
 		
 	}
