@@ -354,7 +354,7 @@ namespace InfiniteRunner.Game
 			}
 			else
 			{
-				this.ShowShopFirstIfCharacterDifferitNull();
+				this.ShowShopAtSelectedCharacter();
 			}
 
 		}
@@ -362,7 +362,7 @@ namespace InfiniteRunner.Game
 		/// Flips upgradeNumber from 1 to 0 and plays the shop animations in reverse, so they enter
 		/// from their other end.
 		/// </summary>
-		void ShowShopFirstIfCharacterDifferitNull()
+		void ShowShopAtSelectedCharacter()
 		{
 			DataManager.inTransition = false;
 			TriggerRefreshArmorEvent(DataManager.numberForTriggerInShop);
@@ -385,14 +385,14 @@ namespace InfiniteRunner.Game
 		private void MakeTransitionToLeftFirstInShop()
 		{
 			iTween.MoveTo(this.cameraGameObject, iTween.Hash( "x", 17f,"z",2.3f, "time", 1f, "easetype", iTween.EaseType.easeOutSine,
-			                                                 "oncomplete", "ShowShopFirstIfCharacterDifferitNull", "oncompletetarget",this.gameObject));
+			                                                 "oncomplete", "ShowShopAtSelectedCharacter", "oncompletetarget",this.gameObject));
 		}
 		
 		
 		private void MakeTransitionToRightFirstInShop()
 		{
 			iTween.MoveTo(this.cameraGameObject, iTween.Hash("x", 17f,"z", -15f, "time", 1f, "easetype", iTween.EaseType.easeOutSine,
-			                                                 "oncomplete", "ShowShopFirstIfCharacterDifferitNull", "oncompletetarget",this.gameObject));
+			                                                 "oncomplete", "ShowShopAtSelectedCharacter", "oncompletetarget",this.gameObject));
 		}
 		
 		
