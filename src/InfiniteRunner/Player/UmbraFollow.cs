@@ -8,7 +8,7 @@ namespace InfiniteRunner.Player
 	/// </summary>
 	public class UmbraFollow : MonoBehaviour {
 
-		private Transform playerPosition;
+		private Transform playerTransform;
 		private PlayerController playerController;
 		void Start () {
 			StartCoroutine(this.InitPlayer());
@@ -27,31 +27,31 @@ namespace InfiniteRunner.Player
 				yield return null;
 				character = GameObject.Find("Character");
 			}
-			playerPosition = character.transform;
+			playerTransform = character.transform;
 			
 		}
 		void Update () {
 
-			if(playerPosition!=null)
+			if(playerTransform!=null)
 			{
 
 			RaycastHit hit;
 			
 				// Only the Platform layer is hit. The 0.01 lift keeps the shadow just above the
 				// surface.
-				if(Physics.Raycast(playerPosition.position, -Vector3.up, out hit, Mathf.Infinity, ( 1 << LayerMask.NameToLayer("Platform"))))
+				if(Physics.Raycast(playerTransform.position, -Vector3.up, out hit, Mathf.Infinity, ( 1 << LayerMask.NameToLayer("Platform"))))
 				{
 					Debug.DrawLine(this.transform.position, -Vector3.up, Color.red);
 					this.transform.position = new Vector3( 
-				                                      playerPosition.position.x
+				                                      playerTransform.position.x
 				                                      , hit.point.y+0.01f, 
-				                                      playerPosition.position.z );
+				                                      playerTransform.position.z );
 
 				} else if ( playerController.onGround ){
 				
-					this.transform.position = new Vector3(  playerPosition.position.x
-					                                      , playerPosition.position.y+0.01f, 
-					                                      playerPosition.position.z );
+					this.transform.position = new Vector3(  playerTransform.position.x
+					                                      , playerTransform.position.y+0.01f, 
+					                                      playerTransform.position.z );
 				
 				
 			}
