@@ -124,8 +124,7 @@ namespace InfiniteRunner.Game
                 t = TimeSpan.FromSeconds(timeInSeconds);
             }
 
-            string answer = string.Format("{0:D2}", t.Seconds);
-            return answer;
+            return string.Format("{0:D2}", t.Seconds);
         }
     }
 }

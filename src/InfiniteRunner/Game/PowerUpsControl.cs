@@ -44,7 +44,6 @@ namespace InfiniteRunner.Game
 		private void RefreshPowerUpsPanel()
 		{
 			this.gameObject.SetActive(true);
-			int priceNumber=-1;
 			this.RefreshCoinsAndDiamonds();
 			for (int i=0;i<this.slotsHolder.Length;i++)
 			{
@@ -79,13 +78,11 @@ namespace InfiniteRunner.Game
 
 			for(int i=0;i<this.priceText.Length;i++)
 			{
-				PowerUpTypes powerUp= (PowerUpTypes)i;
-				priceNumber=dataManager.GetPowerUpCost(powerUp);
 				// Uses the same limit as the buy buttons, so "MAX" shows exactly when the button
 				// is hidden.
 				if((dataManager.GetPowerUpLevel((PowerUpTypes)(i)) -1) < 6)
 				{
-					this.priceText[i].text=priceNumber.ToString();
+					this.priceText[i].text=dataManager.GetPowerUpCost((PowerUpTypes)i).ToString();
 				}
 				else
 				{
