@@ -14,9 +14,6 @@ namespace InfiniteRunner.Game
 	/// </summary>
 	public class UpgradeControl : MonoBehaviour {
 		
-		/// <summary>
-		/// Never used in the code shown.
-		/// </summary>
 		private int atakState;		
 		
 		/// <summary>
