@@ -334,18 +334,17 @@ namespace InfiniteRunner.Game
 			int selectedCharacter=dataManager.GetSelectedCharacter();
 			// Assumes GetSelectedCharacter returns 0, 1 or 2, matching the camera spots.
 			DataManager.currentCameraPosition =selectedCharacter ;
-			DataManager.inTransition = false;
+			// Until ShowShopAtSelectedCharacter ends the entry, presses are ignored.
+			DataManager.inTransition = true;
 			DataManager.numberForTriggerInShop = selectedCharacter;
 			
 			if (selectedCharacter==1)
 			{
-				DataManager.inTransition = true;
 				this.MakeTransitionToLeftFirstInShop();
 				DataManager.numberForTriggerInShop=1;
 			}
 			else if (selectedCharacter==2) 
 			{
-				DataManager.inTransition = true;
 				this.MakeTransitionToRightFirstInShop();
 				DataManager.numberForTriggerInShop=2;
 			}
